@@ -1,0 +1,8 @@
+using System;
+
+namespace Joy.TagDefinition.Client.data
+{
+    public class EventTable
+    {
+    }
+}
