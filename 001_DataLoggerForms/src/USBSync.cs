@@ -48,6 +48,15 @@ namespace DataLoggerForms
         public USBSync()
         {
             InitializeComponent();
+            if (File.Exists(confpath + "config.ini"))
+                readconfig(confpath + "config.ini");
+            if (DataloggerClient.Instance == null)
+            {
+                localuser user = new localuser("", "");
+                if (File.Exists(confpath + "user.dat"))
+                    user = new Serializer().DeSerializeObject(confpath + "user.dat").Luser;
+                new DataloggerClient(Host + ":" + Port, user.Username, user.Password);
+            }
             // busy stays true until bw_RunWorkerCompleted clears it, so state changes are ignored
             // during the first drive scan.
             busy = true;
@@ -173,7 +182,6 @@ namespace DataLoggerForms
                     string[] temp ={ disk.Name, disk.Serial,disk.Volume };
                     lvwUSB.Items.Add(new ListViewItem(temp));
                     if (SelectedUsb == disk.Name) lvwUSB.Items[lvwUSB.Items.Count - 1].Selected = true;
-                    else SelectedUsb = "";
                 }
             }
         }
