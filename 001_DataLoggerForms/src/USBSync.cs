@@ -66,6 +66,8 @@ namespace DataLoggerForms
             bw.WorkerSupportsCancellation = true;
             bw.DoWork += new DoWorkEventHandler(bw_DoWork);
             bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_RunWorkerCompleted);
+            // The worker reaches the form through Invoke, which needs the window handle.
+            CreateHandle();
             RunBackThread();
         }
         private void RunBackThread()
