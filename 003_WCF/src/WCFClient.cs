@@ -237,12 +237,13 @@ using WCF.Exceptions;
 
         public bool Logout()
         {
+            bool result = Channel.Logout();
             base.Abort();
             base.ChannelFactory.Abort();
             base.Close();
             base.ChannelFactory.Close();
             for (int i = 0; i < 10; i++) Console.WriteLine("Hallo asdasda");
-            return Channel.Logout();
+            return result;
         }
 
         public List<TagVariable> GetTagDataIntervalled(DateTime from, DateTime to, string type, string model, string serial, string[] tags, uint milliseconds, int startindex, int limit, string langid)

@@ -358,7 +358,7 @@ namespace WCF
         public bool UploadPeers_M(byte[] data, string type, string model, string serial)
         {
             if (Role > (int)Joy.TagDefinition.Client.data.UserClass.UserTypes.Editor)
-                throw new Exceptions.LoginException("User does not have access to the UploadCAN_M function");
+                throw new Exceptions.LoginException("User does not have access to the UploadPeers_M function");
 
             return client.UploadPeers_M(data, type, model, serial);
         }
@@ -579,7 +579,7 @@ namespace WCF
         public void SetConfig(string config)
         {
             if (Role > (int)Joy.TagDefinition.Client.data.UserClass.UserTypes.Editor)
-                throw new Exceptions.LoginException("User does not have access to the GetTagData function");
+                throw new Exceptions.LoginException("User does not have access to the SetConfig function");
 
             client.SetConfig(config);
         }
@@ -587,7 +587,7 @@ namespace WCF
         public string GetConfig(Guid machineid)
         {
             if (Role > (int)Joy.TagDefinition.Client.data.UserClass.UserTypes.Editor)
-                throw new Exceptions.LoginException("User does not have access to the GetTagData function");
+                throw new Exceptions.LoginException("User does not have access to the GetConfig function");
 
             return client.GetConfig(machineid);
         }

@@ -174,10 +174,15 @@ namespace WCF
             };
             using (FileStream fs = File.Open(filename, FileMode.Open))
             using (CryptoStream cs = new CryptoStream(fs, rdp.CreateDecryptor(), CryptoStreamMode.Read))
+            using (MemoryStream plain = new MemoryStream())
             {
+                // decrypt the whole file first: a refused type stops the formatter part way, and
+                // closing a half read CryptoStream would throw a padding error in its place
+                cs.CopyTo(plain);
+                plain.Position = 0;
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new StoredUserBinder();
-                objectToSerialize = (ObjectToSerialize)bf.Deserialize(cs);
+                objectToSerialize = (ObjectToSerialize)bf.Deserialize(plain);
                 
                 return objectToSerialize;
             }
