@@ -106,9 +106,9 @@ namespace com.callevio.joy.eip.LibScripter
             public IOperationTree RightHandSide { get; set; }
             public string ObjectValue
             {
-                // Requires both sides to be set. The text is left value, then the cast type name,
-                // then right value, so "2" and "3" as INT16 read "2INT163".
-                get => LeftHandSide.ObjectValue + GetType + RightHandSide.ObjectValue;
+                // Requires both sides to be set. The text is left value, then the operation, then
+                // right value, so "2+3" reads "2ADD3".
+                get => LeftHandSide.ObjectValue + Operation + RightHandSide.ObjectValue;
                 // A tree's value is always derived from its children, so it cannot be assigned.
                 set => throw new NotSupportedException();
             }
@@ -850,9 +850,12 @@ namespace com.callevio.joy.eip.LibScripter
                         // Recursion returns the index of the matching ")". Assigning it to i lets
                         // the loop's increment step past that parenthesis.
                         var newscope = ParseToFirstWaveTreeNode( RawTokens, i + 1, out NewEndPoint );
-                        // A parenthesised group always becomes the left operand, replacing any
-                        // left operand already held.
-                        operandLeft = newscope;
+                        // A parenthesised group after an operator is the right operand, else
+                        // the left.
+                        if ( ParseState == ParseStateEnum.OPERAND_RIGHT )
+                            operandRight = newscope;
+                        else
+                            operandLeft = newscope;
                         i = NewEndPoint;
                         ParseState = ParseStateEnum.OPERATION;
                     }
@@ -994,7 +997,10 @@ namespace com.callevio.joy.eip.LibScripter
                         // EndIndex from the nested call points at its ")", which the loop
                         // increment then skips.
                         var newscope = ParseToScope(RawTokens, i + 1, out NewEndPoint);
-                        operandLeft = newscope;
+                        if (ParseState == ParseStateEnum.OPERAND_RIGHT)
+                            operandRight = newscope;
+                        else
+                            operandLeft = newscope;
                         i = NewEndPoint;
                         ParseState = ParseStateEnum.OPERATION;
                     }
