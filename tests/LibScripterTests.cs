@@ -30,6 +30,8 @@ namespace Tests
         {
             Assert.AreEqual("Type: INT16 Value: 2ADD3MULTIPLY45", ExecuteResult("(2+3) * 45"));
             Assert.AreEqual("Type: INT16 Value: 2MULTIPLY3ADD4", ExecuteResult("2 * (3 + 4)"));
+            Assert.AreEqual("Type: INT16 Value: 2ADD3ADD4", ExecuteResult("2 + 3 + 4"));
+            Assert.AreEqual("Type: INT16 Value: 2", ExecuteResult("2"));
         }
 
         [Test]

@@ -605,8 +605,8 @@ namespace com.callevio.joy.eip.LibScripter
 
         /// <summary>
         /// Tokenizes with ParseToRawTokens and parses from index 0, then prints the type and value
-        /// of the root. ParseToFirstWaveTreeNode always returns an OperationTree, so the first
-        /// branch is the one taken.
+        /// of the root: an OperationTree when an operator joined two operands, the lone operand
+        /// itself, or null for an empty script.
         /// </summary>
         public void Execute(String script)
         {
@@ -617,8 +617,6 @@ namespace com.callevio.joy.eip.LibScripter
             if (root is OperationTree)
             {
                 System.Console.WriteLine("Full Operation Tree");
-                // Reading ObjectValue needs both sides of the root set, so a script with one
-                // operand and no operator fails here.
                 System.Console.WriteLine("Type: " + root.GetType + " Value: " + root.ObjectValue);
             }
             else if ( root is OperationTreeNode )
@@ -832,9 +830,11 @@ namespace com.callevio.joy.eip.LibScripter
                             expr.RightHandSide = operandRight;
                             expr.Operation = operatorVal;
                             operandLeft = expr;
+                            operandRight = null;
                         }
                         ParseState = ParseStateEnum.OPERAND_RIGHT;
                         operatorVal = ToOperationEnum( token );
+                        Composit = true;
                     }
                     else
                     {
@@ -869,10 +869,14 @@ namespace com.callevio.joy.eip.LibScripter
                 }
                 System.Console.WriteLine( token );
             }
-            // Only the last operator and the last left and right operands reach the result. With a
-            // single operand, Operation stays ADD and the right side stays null.
+            // Operators are folded left to right as they come. With no right operand the left
+            // operand is handed back alone, or null for an empty script.
             EndIndex = i;
 
+            if ( operandRight == null )
+                return operandLeft;
+
+            expr = new OperationTree();
             expr.LeftHandSide = operandLeft;
             expr.Operation = operatorVal;
             expr.RightHandSide = operandRight;
@@ -957,9 +961,11 @@ namespace com.callevio.joy.eip.LibScripter
                             root.rightOperand = operandRight;
                             root.Operation2 = operatorVal;
                             operandLeft = root;
+                            operandRight = null;
                         }
                         ParseState = ParseStateEnum.OPERAND_RIGHT;
                         operatorVal = ToOperationEnum(token);
+                        Composit = true;
                     }
                     else
                     {
@@ -1016,6 +1022,7 @@ namespace com.callevio.joy.eip.LibScripter
             }
             EndIndex = i;
 
+            root = new Scope();
             root.leftOperand = operandLeft;
             root.rightOperand = operandRight;
             root.Operation2 = operatorVal;
