@@ -1,12 +1,14 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
-using System.ServiceModel;
+using System.Threading;
+using Joy.TagDefinition;
+using Joy.TagDefinition.Client.data;
 using NUnit.Framework;
 using WCF;
 using WCF.Exceptions;
@@ -19,15 +21,9 @@ namespace Tests
         [Test]
         public void WCFClientUploadIsFoundByDateAndSequenceAndLogoutReturns()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string address = "net.tcp://localhost:" + port + "/Service";
-            ServiceHost host = DataLoggerService.DataLoggerService.Host(address);
-            try
+            using (RecordedService service = new RecordedService())
             {
-                WCFClient client = new WCFClient(new NetTcpBinding(SecurityMode.None), new EndpointAddress(address));
+                WCFClient client = service.Proxy;
                 DateTime date = new DateTime(2026, 3, 1, 10, 0, 0, DateTimeKind.Utc);
                 client.InsertFile_M(new byte[] { 0x1f, 0x8b, 1, 2 }, "Shearer", "7LS", "S42", date, "7", "3");
                 Assert.IsTrue(client.FileExist_M("Shearer", "7LS", "S42", date));
@@ -35,10 +31,6 @@ namespace Tests
                 Assert.IsFalse(client.FileExist_M("Shearer", "7LS", "S42", date.AddDays(1)));
                 Assert.IsFalse(client.FileSeqExist("Shearer", "7LS", "S42", 8));
                 Assert.DoesNotThrow(() => client.Logout());
-            }
-            finally
-            {
-                host.Abort();
             }
         }
 
@@ -116,6 +108,39 @@ namespace Tests
             StringAssert.Contains("SetConfig function", Assert.Throws<LoginException>(() => client.SetConfig("")).Message);
             StringAssert.Contains("GetConfig function", Assert.Throws<LoginException>(() => client.GetConfig(Guid.Empty)).Message);
             StringAssert.Contains("UploadPeers_M function", Assert.Throws<LoginException>(() => client.UploadPeers_M(new byte[0], "", "", "")).Message);
+
+            // a malformed address leaves no channel factory to close
+            Assert.DoesNotThrow(() => new DataloggerClient("bad host:18000", "", "").CloseConnection());
+        }
+
+        [Test]
+        public void DataloggerClientFetchesInTheBackgroundInUtcUntilAnEmptyPage()
+        {
+            using (RecordedService service = new RecordedService())
+            {
+                DataloggerClient client = service.Client;
+                client.WorkingTime = ClientConfiguration.TimeZoneType.Other;
+                client.DefinedTimeZone = "Europe/Berlin";
+                DateTime from = new DateTime(2026, 3, 1, 10, 0, 0);
+                Machine machine = new Machine { Type = "Shearer", Model = "7LS", Serial = "S42" };
+                List<TagDetails> tags = new List<TagDetails> { new TagDetails { TagName = "Speed" } };
+                foreach (TimeSpan range in new[] { TimeSpan.FromDays(2), TimeSpan.FromSeconds(30) })
+                {
+                    service.Calls.Clear();
+                    BlockingCollection<List<TagVariable>> pages = new BlockingCollection<List<TagVariable>>();
+                    client.GetTagDataIntervalledAsync(from, from + range, machine, tags, 1000, pages.Add);
+                    List<TagVariable> page;
+                    Assert.IsTrue(pages.TryTake(out page, 5000), "no page for " + range);
+                    Assert.IsEmpty(page);
+                    Thread.Sleep(300);
+                    lock (service.Calls)
+                    {
+                        Assert.AreEqual(1, service.Calls.Count, "queries for " + range);
+                        Assert.AreEqual(new DateTime(2026, 3, 1, 9, 0, 0), service.Calls[0].Args[0]);
+                    }
+                    Assert.AreEqual(0, pages.Count);
+                }
+            }
         }
     }
 }

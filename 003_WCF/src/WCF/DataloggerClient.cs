@@ -88,7 +88,7 @@ namespace WCF
 
                 myChannelFactory = new DuplexChannelFactory<IDataLoggerService>(Callback.Instance, myBinding, endpoint);
 
-                myChannelFactory.Credentials.ServiceCertificate.Authentication.CertificateValidationMode = System.ServiceModel.Security.X509CertificateValidationMode.None;
+                myChannelFactory.Credentials.ServiceCertificate.Authentication.CertificateValidationMode = System.ServiceModel.Security.X509CertificateValidationMode.PeerOrChainTrust;
                 myChannelFactory.Credentials.UserName.UserName = Username;
                 myChannelFactory.Credentials.UserName.Password = Password;
 
@@ -793,8 +793,8 @@ namespace WCF
         public void CloseConnection()
         {
             instance = null;
-            myChannelFactory.Abort();
-            myChannelFactory.Close();
+            myChannelFactory?.Abort();
+            myChannelFactory?.Close();
         }
 
         /// <summary>
@@ -1362,6 +1362,7 @@ namespace WCF
 
         /// <summary>
         /// Gets tag data at the specified intervals in the background and passes it to the callback
+        /// a page at a time; the last page passed is empty
         /// </summary>
         /// <param name="from">Date and time from</param>
         /// <param name="to">Date and time to</param>
@@ -1372,6 +1373,8 @@ namespace WCF
         /// <returns>Always null, data is passed to the callback</returns>
         public List<TagVariable> GetTagDataIntervalledAsync(DateTime from, DateTime to, Machine machine, List<TagDetails> tags, uint milliseconds, HandleTagData callback)
         {
+            UpdateAccordingToTimeZone(ref from, ref to);
+
             string[] stags = new string[tags.Count];
             int count = 0;
 
@@ -1393,10 +1396,11 @@ namespace WCF
                     DateTime tempdate2 = from.AddMinutes(1);
 
                     List<TagVariable> list = null;
-                    int c = 0;
+                    int c = -1;
                     int resultcount = 0;
 
-                    while (tempdate2 <= to)
+                    // pages through the results until the server returns an empty page
+                    while (c != 0)
                     {
                         list = this.client.GetTagDataIntervalled(from, to, type, model, serial, stags, milliseconds, resultcount, 10000, null);
                         if (list.Count == 0)

@@ -145,6 +145,7 @@ namespace WCF
                 Key = KEY,
                 IV = IV
             };
+            using (rdp)
             //create/open the file for writing
             using (FileStream fs = File.Open(filename, FileMode.Create))
             //create the encrypter and pass it the filestream and the encrpytor
@@ -172,6 +173,7 @@ namespace WCF
                 Key = KEY,
                 IV = IV
             };
+            using (rdp)
             using (FileStream fs = File.Open(filename, FileMode.Open))
             using (CryptoStream cs = new CryptoStream(fs, rdp.CreateDecryptor(), CryptoStreamMode.Read))
             using (MemoryStream plain = new MemoryStream())

@@ -18,7 +18,7 @@ namespace WCF.Exceptions
         {
         }
 
-        protected FileNotFoundException(SerializationInfo info, StreamingContext context)
+        protected FileNotFoundException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }

@@ -12,7 +12,7 @@ namespace WCF.Exceptions
         public LoginException(string message) : base(message) { }
 
         protected LoginException(SerializationInfo info,
-                    StreamingContext context) { }
+                    StreamingContext context) : base(info, context) { }
     }
 
 }
