@@ -13,6 +13,7 @@ using DataLoggerForms;
 using iTuner;
 using NUnit.Framework;
 using WCF;
+using Call = Tests.RecordedService.Call;
 
 namespace Tests
 {
@@ -145,18 +146,69 @@ namespace Tests
             return (List<string>)typeof(USBSync).GetMethod("ReadLines", Any).Invoke(form, new object[] { file });
         }
 
+        static void WriteGz(string file, string text)
+        {
+            using (FileStream fs = File.Create(file))
+            using (GZipStream zip = new GZipStream(fs, CompressionMode.Compress))
+            {
+                byte[] bytes = Encoding.GetEncoding("iso-8859-1").GetBytes(text);
+                zip.Write(bytes, 0, bytes.Length);
+            }
+        }
+
+        [Test]
+        public void SelectedDiskListsTheLogsTheServiceLacksAndSyncUploadsThem()
+        {
+            string logs = Directory.CreateDirectory(Path.Combine(root, "media", "DISK_A", "LOGS")).FullName;
+            string machine = "M_Type=Shearer\nM_Model=7LS\nM_Serial=S42\nOffset=0\nTimeZone=2\n";
+            string data = "10:00:01 tag value 1 2\n";
+            WriteGz(Path.Combine(logs, "0005.gz"), machine + "Uptime=500\nSeq_num=5\n" + data);
+            // no Seq_num, and no number at the start of the name
+            WriteGz(Path.Combine(logs, "run.gz"), machine + "Uptime=600\nM_Version=2\n" + data);
+            File.WriteAllText(Path.Combine(logs, "0007.log"), Header + data);
+            // no Seq_num, after a plain file that has one
+            File.WriteAllText(Path.Combine(logs, "next.log"), machine + "Uptime=2000\nM_Version=2\n" + data);
+            DateTime epoch = new DateTime(1970, 1, 1);
+
+            USBSync form = Open();
+            using (RecordedService service = new RecordedService())
+            {
+                typeof(USBSync).GetField("wcfclient", Any).SetValue(form, service.Client);
+                service.Proxy.InsertFile_M(new byte[] { 0x1f, 0x8b }, "Shearer", "7LS", "S42", epoch.AddSeconds(500), "5", "1");
+                Get<ListView>(form, "lvwUSB").Items[0].Selected = true;
+                PumpUntil(() => !Get<bool>(form, "busy"));
+                ListView log = Get<ListView>(form, "lvwLog");
+                // under Mono the name keeps the '/' that follows the mapped \LOGS\
+                Assert.AreEqual(new[] { "0007.log", "next.log", "run.gz" }, log.Items.Cast<ListViewItem>().Select(i => i.Text.TrimStart('/')).OrderBy(n => n).ToArray());
+                // one sequence a listed file, in the order of src: the .gz pass, then the plain one
+                Assert.AreEqual(new[] { 0, 7, 0 }, Get<List<int>>(form, "LSeq").ToArray());
+
+                Get<CheckBox>(form, "cbxDelete").Checked = true;
+                int before = service.Calls.Count;
+                Get<Button>(form, "btnSync").PerformClick();
+                PumpUntil(() => !Get<bool>(form, "busy"));
+                Call[] calls;
+                lock (service.Calls)
+                    calls = service.Calls.Skip(before).ToArray();
+                // the rescan after the upload does not ask the service on the window's thread
+                Assert.IsFalse(calls.Any(c => c.Thread == Thread.CurrentThread.ManagedThreadId));
+                object[][] sent = calls.Where(c => c.Name == "InsertFile_M").Select(c => c.Args).ToArray();
+                Assert.AreEqual(new[] { 600, 1000, 2000 }, sent.Select(a => (int)((DateTime)a[4] - epoch).TotalSeconds).ToArray());
+                Assert.AreEqual(new[] { "run", "7", "0" }, sent.Select(a => ((string)a[5]).TrimStart('/')).ToArray());
+                Assert.IsTrue(sent.All(a => ((byte[])a[0])[0] == 0x1f && ((byte[])a[0])[1] == 0x8b), "gzip content");
+                Assert.AreEqual(new[] { "0005.gz" }, Directory.GetFiles(logs).Select(Path.GetFileName).ToArray());
+                Assert.AreEqual(new[] { "No Logfiles" }, log.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+            }
+            Close(form);
+        }
+
         [Test]
         public void HeaderLinesAreReadUpToTheFirstDataLine()
         {
             string plain = Path.Combine(root, "0007.log");
             File.WriteAllText(plain, Header + "10:00:01 tag value 1 2\nM_Type=Other\n");
             string gz = Path.Combine(root, "0007.gz");
-            using (FileStream fs = File.Create(gz))
-            using (GZipStream zip = new GZipStream(fs, CompressionMode.Compress))
-            {
-                byte[] bytes = Encoding.GetEncoding("iso-8859-1").GetBytes(Header + "10:00:01 tag value 1 2\n");
-                zip.Write(bytes, 0, bytes.Length);
-            }
+            WriteGz(gz, Header + "10:00:01 tag value 1 2\n");
             string[] expected = Header.TrimEnd('\n').Split('\n');
             Assert.AreEqual(expected, ReadLines(plain).ToArray());
             Assert.AreEqual(expected, ReadLines(gz).ToArray());

@@ -260,8 +260,7 @@ namespace DataLoggerForms
                 drive = lvwUSB.SelectedItems[0].Text;
             }));
             // These are declared once per scan, so a key missing from one file's header keeps the
-            // value read from an earlier file. Only M_Sequence is reset per file, and only in the
-            // compressed pass.
+            // value read from an earlier file. Only M_Sequence is reset per file.
             string M_Type = "";
             string M_Model = "";
             string M_Serial = "";
@@ -394,6 +393,7 @@ namespace DataLoggerForms
                                             }
                                             catch
                                             {
+                                                LSeq.Add(0);
                                             }
                                             src.Add(x);
                                         });
@@ -422,6 +422,7 @@ namespace DataLoggerForms
                 MethodInvoker drive_invoke = null;
                 foreach (string x in dirs)
                 {
+                    M_Sequence = "0";
                     drive_invoke = new MethodInvoker(delegate
                         {
                             lblStatus.Text = "Reading File" + x;
@@ -497,6 +498,7 @@ namespace DataLoggerForms
                                                 }
                                                 catch
                                                 {
+                                                    LSeq.Add(0);
                                                 }
                                                 src.Add(x);
                                             });
@@ -650,6 +652,7 @@ namespace DataLoggerForms
                                             }
                                             catch
                                             {
+                                                LSeq.Add(0);
                                             }
                                             src.Add(x);
                                         });
@@ -677,6 +680,7 @@ namespace DataLoggerForms
                 MethodInvoker drive_invoke = null;
                 foreach (string x in dirs)
                 {
+                    M_Sequence = "0";
                     drive_invoke = new MethodInvoker(delegate
                         {
                             lblStatus.Text = "Reading File" + x;
@@ -752,6 +756,7 @@ namespace DataLoggerForms
                                             }
                                             catch
                                             {
+                                                LSeq.Add(0);
                                             }
                                             src.Add(x);
                                         });
@@ -864,8 +869,10 @@ namespace DataLoggerForms
                     }
                     attemps++;
                 }
-                // The source file is deleted only once the server confirms it holds the file. The
-                // temporary .jlg made by Compress is not deleted here.
+                // The temporary .jlg made by Compress is deleted once sent. The source file is
+                // deleted only once the server confirms it holds the file.
+                if (tmp != src[i])
+                    System.IO.File.Delete(tmp);
                 if (cbxDelete.Checked)
                 {
                     if (wcfclient.FileExist_M(info[0], info[1], info[2], LDate[i]))
@@ -874,17 +881,18 @@ namespace DataLoggerForms
                     }
                 }
             }
-            // The rescan runs on the UI thread through this Invoke. With no USB row selected, it
-            // rescans the chosen folder. The rescan re-enables the controls and clears busy.
+            // The selection is read on the UI thread through this Invoke, and the rescan runs on a
+            // new worker thread. With no USB row selected, it rescans the chosen folder. The
+            // rescan re-enables the controls and clears busy.
             this.Invoke(new MethodInvoker(delegate
                 {
                     if (lvwUSB.SelectedItems.Count == 0)
                     {
-                        getFolderLogs();
+                        new Thread(getFolderLogs).Start();
                     }
                     else
                     {
-                        getLogs();
+                        new Thread(getLogs).Start();
                     }
                 }));
         }
@@ -1036,8 +1044,8 @@ namespace DataLoggerForms
 
         }
         /// <summary>
-        /// Reads key=value lines. Keys with an empty value are ignored, and a line without '='
-        /// makes result[1] throw. LogPath is appended directly after the drive name, so it needs
+        /// Reads key=value lines. Keys with an empty value and lines without '=' are ignored.
+        /// LogPath is appended directly after the drive name, so it needs
         /// the same leading and trailing backslashes as the default.
         /// </summary>
         private void readconfig(string filename)
@@ -1050,7 +1058,7 @@ namespace DataLoggerForms
             while ((line = file.ReadLine()) != null)
             {
                 string[] result = line.Split(new char[] { '=' });
-                if(result[1] != "")
+                if(result.Length > 1 && result[1] != "")
                 switch (result[0])
                 {
                     case "Port":
