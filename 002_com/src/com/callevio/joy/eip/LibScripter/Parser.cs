@@ -377,10 +377,12 @@ namespace com.callevio.joy.eip.LibScripter
                     }
                     else
                     {
-                        // Closing the block only raises Seperate. The pending text is emitted when
-                        // the next non-brace character reaches the flush step below.
+                        // Closing the block emits the pending text, so the next character starts
+                        // a new token.
                         Block = false;
-                        Seperate = true;
+                        if ( !string.IsNullOrEmpty( SB.ToString() ) )
+                            FirstLevelTokens.Add( SB.ToString() );
+                        SB.Clear();
                     }
                 }
                 else
@@ -464,7 +466,9 @@ namespace com.callevio.joy.eip.LibScripter
                     else
                     {
                         Block = false;
-                        Seperate = true;
+                        if ( !string.IsNullOrEmpty( SB.ToString() ) )
+                            RawTokens.Add( SB.ToString() );
+                        SB.Clear();
                     }
                 }
                 else
@@ -707,9 +711,11 @@ namespace com.callevio.joy.eip.LibScripter
                             expr.RightHandSide = operandRight;
                             expr.Operation = operatorVal;
                             operandLeft = expr;
+                            operandRight = null;
                         }
                         ParseState = ParseStateEnum.OPERAND_RIGHT;
                         operatorVal = ToOperationEnum( token );
+                        Composit = true;
                     }
                     else
                     {
@@ -725,7 +731,10 @@ namespace com.callevio.joy.eip.LibScripter
                         // Nested groups are parsed with ParseToFirstWaveTreeNode, not with this
                         // method.
                         var newscope = ParseToFirstWaveTreeNode( RawTokens, i + 1, out NewEndPoint );
-                        operandLeft = newscope;
+                        if ( ParseState == ParseStateEnum.OPERAND_RIGHT )
+                            operandRight = newscope;
+                        else
+                            operandLeft = newscope;
                         i = NewEndPoint;
                         ParseState = ParseStateEnum.OPERATION;
                     }
@@ -741,6 +750,7 @@ namespace com.callevio.joy.eip.LibScripter
             }
             EndIndex = i;
 
+            expr = new OperationTree();
             expr.LeftHandSide = operandLeft;
             expr.Operation = operatorVal;
             expr.RightHandSide = operandRight;
