@@ -60,9 +60,9 @@ namespace LangLib
 					{
 						try 
 						{
-							// Split keeps every '=' piece, so "a=b=c" stores only "b"; a line with
+							// Split stops at the first '=', so "a=b=c" stores "b=c"; a line with
 							// no '=' throws on arr[1] and is reported, then skipped.
-							string[] arr = line.Split('=');
+							string[] arr = line.Split(new char[] { '=' }, 2);
 							if (!Labels.ContainsKey(arr[0])) 
 							{
 								Labels.Add(arr[0], arr[1]);
