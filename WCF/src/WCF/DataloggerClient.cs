@@ -46,7 +46,7 @@ namespace WCF
         private ulong _LastOnChangeIntervalReadCount = 0;
         private int _LastOnChangeIntervalReadCountHash = 0;
 
-        private int _LastGetTagOnChageCountHash = 0;
+        private int _LastGetTagOnChangeCountHash = 0;
         private ulong _LastGetTagOnChangeCount = 0;
 
         private int _LastGetTagEventCountHash = 0;
@@ -1504,7 +1504,7 @@ namespace WCF
                 arrayTags[count++] = t.TagName;
             }
 
-            if (_LastGetTagOnChageCountHash == hash)
+            if (_LastGetTagOnChangeCountHash == hash)
             {
                 return _LastGetTagOnChangeCount;
             }
@@ -1522,7 +1522,7 @@ namespace WCF
                 else
                     throw ex;
             }
-            _LastGetTagOnChageCountHash = hash;
+            _LastGetTagOnChangeCountHash = hash;
             return _LastGetTagOnChangeCount;
         }
         /// <summary>
@@ -1605,7 +1605,7 @@ namespace WCF
                 hash += s.GetHashCode();
             }
 
-            if (_LastGetTagOnChageCountHash == hash)
+            if (_LastGetTagOnChangeCountHash == hash)
             {
                 return _LastGetTagOnChangeCount;
             }
@@ -1623,7 +1623,7 @@ namespace WCF
                 else
                     throw ex;
             }
-            _LastGetTagOnChageCountHash = hash;
+            _LastGetTagOnChangeCountHash = hash;
             return _LastGetTagOnChangeCount;
         }
         /// <summary>

@@ -321,7 +321,7 @@ namespace com.callevio.joy.eip.LibScripter
         protected class Scope : IOperatable
         {
             public IOperatable leftOperand = null;
-            public OperationEnum Operation2;
+            public OperationEnum Operation;
             public IOperatable rightOperand = null;
             protected List<Scope> Scopes = new List<Scope>();
 
@@ -577,7 +577,7 @@ namespace com.callevio.joy.eip.LibScripter
         /// Operator weights: a higher number binds tighter. Shifts, OR and AND share weight 3,
         /// above multiply and divide (2) and add and subtract (1).
         /// </summary>
-        protected static readonly Dictionary<OperationEnum, int> Operationeight = new Dictionary<OperationEnum, int>()
+        protected static readonly Dictionary<OperationEnum, int> OperationWeight = new Dictionary<OperationEnum, int>()
         {
             { OperationEnum.UNDEFINED, 0 },
             { OperationEnum.ADD, 1 },
@@ -969,7 +969,7 @@ namespace com.callevio.joy.eip.LibScripter
                             root = new Scope();
                             root.leftOperand = operandLeft;
                             root.rightOperand = operandRight;
-                            root.Operation2 = operatorVal;
+                            root.Operation = operatorVal;
                             operandLeft = root;
                             operandRight = null;
                         }
@@ -1035,7 +1035,7 @@ namespace com.callevio.joy.eip.LibScripter
             root = new Scope();
             root.leftOperand = operandLeft;
             root.rightOperand = operandRight;
-            root.Operation2 = operatorVal;
+            root.Operation = operatorVal;
 
             return root;
         }
