@@ -99,8 +99,7 @@ namespace WCF
                 foreach (System.ServiceModel.Description.OperationDescription op in operationDescriptions)
                 {
                     System.ServiceModel.Description.DataContractSerializerOperationBehavior dcABehavior =
-                        op.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>()
-                            as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                        op.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                     dcABehavior.MaxItemsInObjectGraph = int.MaxValue;
                 }
 

@@ -60,8 +60,8 @@ namespace WCF
         /// <param name="ctxt"></param>
         public void GetObjectData(SerializationInfo info, StreamingContext ctxt)
         {
-            info.AddValue("username", (object)_username);
-            info.AddValue("password", (object)_password);
+            info.AddValue("username", _username);
+            info.AddValue("password", _password);
         }
 
 
@@ -105,7 +105,7 @@ namespace WCF
         /// <param name="ctxt"></param>
         public void GetObjectData(SerializationInfo info, StreamingContext ctxt)
         {
-            info.AddValue("luser", (object)luser);
+            info.AddValue("luser", luser);
         }
     }
 

@@ -24,8 +24,7 @@ namespace EIP.Script.test
             int i = 0;
             foreach (var tok in Tokens)
             {
-                String s = tok as String;
-                Assert.AreEqual(s, ExpectedTokens[i++]);
+                Assert.AreEqual(tok, ExpectedTokens[i++]);
             }
 
             // Spaces around "<<" are dropped and the doubled character is returned as one token.
@@ -36,8 +35,7 @@ namespace EIP.Script.test
             i = 0;
             foreach (var tok in Tokens)
             {
-                String s = tok as String;
-                Assert.AreEqual(s, ExpectedTokens[i++]);
+                Assert.AreEqual(tok, ExpectedTokens[i++]);
             }
         }
     }
