@@ -84,9 +84,8 @@ namespace DataLoggerForms
         /// </summary>
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            BackgroundWorker worker = sender as BackgroundWorker;
             manager = new UsbManager();
-            UsbDiskCollection disks = manager.GetAvailableDisks();
+            manager.GetAvailableDisks();
             if (!running)
                 Thread.CurrentThread.Abort();
             if (manager.disks.Count > 0)
@@ -279,27 +278,23 @@ namespace DataLoggerForms
                 // interleaved by name.
                 string[] dirs = System.IO.Directory.GetFiles(drive + LogSrcPath, "*.gz");
                 string[] dirs2 = System.IO.Directory.GetFiles(drive + LogSrcPath, "*.jlg");
-                var combo = new List<string>(dirs.Concat(dirs2)); ;
-                dirs = combo.ToArray();
+                dirs = dirs.Concat(dirs2).ToArray();
                 Array.Sort(dirs);
-                MethodInvoker drive_invoke = null;
                 foreach (string x in dirs)
                 {
                     M_Sequence = "0";
-                    drive_invoke = new MethodInvoker(delegate
+                    this.Invoke(new MethodInvoker(delegate
                         {
                             lblStatus.Text = "Reading file" + x;
-                        });
-                    this.Invoke(drive_invoke);
+                        }));
                     try
                     {
                         int lines = 0;
                         List<string> Log = ReadLines(x);
                         if (Log.Count > 0)
                         {
-                            foreach (string temp in Log)
+                            foreach (string WLine in Log)
                             {
-                                string WLine = temp;
                                 // The key is the text before the first '=' and the value runs up
                                 // to the next '=', so a value that contains '=' is cut short. A
                                 // recognised key with no '=' makes result[1] throw, and the
@@ -346,7 +341,6 @@ namespace DataLoggerForms
                             // M_Serial, Uptime and Offset counts 5, so the file is not listed.
                             if (lines > 5)
                             {
-                                MethodInvoker addData = null;
                                 Update = new System.DateTime(621355968000000000 + (long)(Convert.ToDouble(Uptime) * 10000000 + Convert.ToDouble(Offset) * 10000000));
                                 // Timezone is in hours. For example, Timezone=2 shows 14:00 for an
                                 // Update of 12:00. UTCUpdate is used only for the displayed date;
@@ -367,38 +361,34 @@ namespace DataLoggerForms
                                 // server leaves the list empty.
                                 if (!wcfclient.FileExist_M(M_Type, M_Model, M_Serial, Update))
                                 {
-                                    if (addData == null)
+                                    // Invoke blocks until this delegate has run on the UI
+                                    // thread, so the captured header locals still hold this
+                                    // file's values when they are copied.
+                                    this.Invoke(new MethodInvoker(delegate
                                     {
-                                        // Invoke blocks until this delegate has run on the UI
-                                        // thread, so the captured header locals still hold this
-                                        // file's values when they are copied.
-                                        addData = new MethodInvoker(delegate
+                                        string[] rowdata = { new_name, M_Type, M_Model, M_Serial, UTCUpdate.ToString("yyyy/MM/dd HH:mm") };
+                                        // Rows are inserted at the top, so lvwLog shows files
+                                        // in the reverse of the order that src and the
+                                        // parallel lists hold them. The row columns follow the
+                                        // header texts File Name, Machine Type, Model, Serial,
+                                        // Date.
+                                        lvwLog.Items.Insert(0, new ListViewItem(rowdata));
+                                        // saveLogs splits this on ';' and reads fields 0 to 4
+                                        // by position. The field order must stay
+                                        // Type;Model;Serial;Sequence;Version, and a ';' inside
+                                        // a header value would shift the fields.
+                                        Data.Add(M_Type + ";" + M_Model + ";" + M_Serial + ";" + M_Sequence + ";" + M_Version + ";gz");
+                                        LDate.Add(Update);
+                                        try
                                         {
-                                            string[] rowdata = { new_name, M_Type, M_Model, M_Serial, UTCUpdate.ToString("yyyy/MM/dd HH:mm") };
-                                            // Rows are inserted at the top, so lvwLog shows files
-                                            // in the reverse of the order that src and the
-                                            // parallel lists hold them. The row columns follow the
-                                            // header texts File Name, Machine Type, Model, Serial,
-                                            // Date.
-                                            lvwLog.Items.Insert(0, new ListViewItem(rowdata));
-                                            // saveLogs splits this on ';' and reads fields 0 to 4
-                                            // by position. The field order must stay
-                                            // Type;Model;Serial;Sequence;Version, and a ';' inside
-                                            // a header value would shift the fields.
-                                            Data.Add(M_Type + ";" + M_Model + ";" + M_Serial + ";" + M_Sequence + ";" + M_Version + ";gz");
-                                            LDate.Add(Update);
-                                            try
-                                            {
-                                                LSeq.Add(Convert.ToInt32(M_Sequence));
-                                            }
-                                            catch
-                                            {
-                                                LSeq.Add(0);
-                                            }
-                                            src.Add(x);
-                                        });
-                                    }
-                                    this.Invoke(addData);
+                                            LSeq.Add(Convert.ToInt32(M_Sequence));
+                                        }
+                                        catch
+                                        {
+                                            LSeq.Add(0);
+                                        }
+                                        src.Add(x);
+                                    }));
                                 }
                             }
                         }
@@ -419,15 +409,13 @@ namespace DataLoggerForms
                 // The plain-file pass does not take the sequence from the file name.
                 string[] dirs = System.IO.Directory.GetFiles(drive + LogSrcPath, "*" + File_Type);
                 Array.Sort(dirs);
-                MethodInvoker drive_invoke = null;
                 foreach (string x in dirs)
                 {
                     M_Sequence = "0";
-                    drive_invoke = new MethodInvoker(delegate
+                    this.Invoke(new MethodInvoker(delegate
                         {
                             lblStatus.Text = "Reading File" + x;
-                        });
-                    this.Invoke(drive_invoke);
+                        }));
                     try
                     {
                         int lines = 0;
@@ -435,9 +423,8 @@ namespace DataLoggerForms
                         if (Log.Count > 0)
                         {
                             
-                            foreach (string temp in Log)
+                            foreach (string WLine in Log)
                             {
-                                string WLine = temp;
                                 string[] result = WLine.Split('=');
                                 switch (result[0])
                                 {
@@ -477,33 +464,28 @@ namespace DataLoggerForms
                             }
                             if (lines > 5)
                             {
-                                MethodInvoker addData = null;
                                 Update = new System.DateTime(621355968000000000 + (long)(Convert.ToDouble(Uptime) * 10000000 + Convert.ToDouble(Offset) * 10000000));
                                 DateTime UTCUpdate = Update.AddHours(Convert.ToDouble(Timezone));
                                 string[] name = x.Split('\\');
                                 string new_name = name[name.Count() - 1];
                                 if (!wcfclient.FileExist_M(M_Type, M_Model, M_Serial, Update))
                                 {
-                                    if (addData == null)
-                                    {
-                                        addData = new MethodInvoker(delegate
+                                    this.Invoke(new MethodInvoker(delegate
+                                        {
+                                            string[] rowdata = { new_name, M_Type, M_Model, M_Serial, UTCUpdate.ToString("yyyy/MM/dd HH:mm") };
+                                            lvwLog.Items.Insert(0, new ListViewItem(rowdata));
+                                            Data.Add(M_Type + ";" + M_Model + ";" + M_Serial + ";" + M_Sequence + ";" + M_Version + ";log");
+                                            LDate.Add(Update);
+                                            try
                                             {
-                                                string[] rowdata = { new_name, M_Type, M_Model, M_Serial, UTCUpdate.ToString("yyyy/MM/dd HH:mm") };
-                                                lvwLog.Items.Insert(0, new ListViewItem(rowdata));
-                                                Data.Add(M_Type + ";" + M_Model + ";" + M_Serial + ";" + M_Sequence + ";" + M_Version + ";log");
-                                                LDate.Add(Update);
-                                                try
-                                                {
-                                                    LSeq.Add(Convert.ToInt32(M_Sequence));
-                                                }
-                                                catch
-                                                {
-                                                    LSeq.Add(0);
-                                                }
-                                                src.Add(x);
-                                            });
-                                    }
-                                    this.Invoke(addData);
+                                                LSeq.Add(Convert.ToInt32(M_Sequence));
+                                            }
+                                            catch
+                                            {
+                                                LSeq.Add(0);
+                                            }
+                                            src.Add(x);
+                                        }));
                                 }
                             }
                         }
@@ -566,27 +548,23 @@ namespace DataLoggerForms
             {
                 string[] dirs = System.IO.Directory.GetFiles(drive, "*.gz");
                 string[] dirs2 = System.IO.Directory.GetFiles(drive, "*.jlg");
-                var combo = new List<string>(dirs.Concat(dirs2)); ;
-                dirs = combo.ToArray();
+                dirs = dirs.Concat(dirs2).ToArray();
                 Array.Sort(dirs);
-                MethodInvoker drive_invoke = null;
                 foreach (string x in dirs)
                 {
                     M_Sequence = "0";
-                    drive_invoke = new MethodInvoker(delegate
+                    this.Invoke(new MethodInvoker(delegate
                         {
                             lblStatus.Text = "Reading File" + x;
-                        });
-                    this.Invoke(drive_invoke);
+                        }));
                     try
                     {
                         int lines = 0;
                         List<string> Log = ReadLines(x);
                         if (Log.Count > 0)
                         {
-                            foreach (string temp in Log)
+                            foreach (string WLine in Log)
                             {
-                                string WLine = temp;
                                 string[] result = WLine.Split('=');
                                 switch (result[0])
                                 {
@@ -626,7 +604,6 @@ namespace DataLoggerForms
                             }
                             if (lines > 5)
                             {
-                                MethodInvoker addData = null;
                                 Update = new System.DateTime(621355968000000000 + (long)(Convert.ToDouble(Uptime) * 10000000 + Convert.ToDouble(Offset) * 10000000));
                                 DateTime UTCUpdate = Update.AddHours(Convert.ToDouble(Timezone));
                                 string[] name = x.Split('\\');
@@ -637,27 +614,23 @@ namespace DataLoggerForms
                                 }
                                 if (!wcfclient.FileExist_M(M_Type, M_Model, M_Serial, Update))
                                 {
-                                    if (addData == null)
+                                    this.Invoke(new MethodInvoker(delegate
                                     {
-                                        addData = new MethodInvoker(delegate
-                                        {
 
-                                            string[] rowdata = { new_name, M_Type, M_Model, M_Serial, UTCUpdate.ToString("yyyy/MM/dd HH:mm") };
-                                            lvwLog.Items.Insert(0, new ListViewItem(rowdata));
-                                            Data.Add(M_Type + ";" + M_Model + ";" + M_Serial + ";" + M_Sequence + ";" + M_Version + ";gz");
-                                            LDate.Add(Update);
-                                            try
-                                            {
-                                                LSeq.Add(Convert.ToInt32(M_Sequence));
-                                            }
-                                            catch
-                                            {
-                                                LSeq.Add(0);
-                                            }
-                                            src.Add(x);
-                                        });
-                                    }
-                                    this.Invoke(addData);
+                                        string[] rowdata = { new_name, M_Type, M_Model, M_Serial, UTCUpdate.ToString("yyyy/MM/dd HH:mm") };
+                                        lvwLog.Items.Insert(0, new ListViewItem(rowdata));
+                                        Data.Add(M_Type + ";" + M_Model + ";" + M_Serial + ";" + M_Sequence + ";" + M_Version + ";gz");
+                                        LDate.Add(Update);
+                                        try
+                                        {
+                                            LSeq.Add(Convert.ToInt32(M_Sequence));
+                                        }
+                                        catch
+                                        {
+                                            LSeq.Add(0);
+                                        }
+                                        src.Add(x);
+                                    }));
                                 }
                             }
                         }
@@ -677,15 +650,13 @@ namespace DataLoggerForms
             {
                 string[] dirs = System.IO.Directory.GetFiles(drive, "*" + File_Type);
                 Array.Sort(dirs);
-                MethodInvoker drive_invoke = null;
                 foreach (string x in dirs)
                 {
                     M_Sequence = "0";
-                    drive_invoke = new MethodInvoker(delegate
+                    this.Invoke(new MethodInvoker(delegate
                         {
                             lblStatus.Text = "Reading File" + x;
-                        });
-                    this.Invoke(drive_invoke);
+                        }));
                     try
                     {
                         int lines = 0;
@@ -693,9 +664,8 @@ namespace DataLoggerForms
                         if (Log.Count > 0)
                         {
 
-                            foreach (string temp in Log)
+                            foreach (string WLine in Log)
                             {
-                                string WLine = temp;
                                 string[] result = WLine.Split('=');
                                 switch (result[0])
                                 {
@@ -735,33 +705,28 @@ namespace DataLoggerForms
                             }
                             if (lines > 5)
                             {
-                                MethodInvoker addData = null;
                                 Update = new System.DateTime(621355968000000000 + (long)(Convert.ToDouble(Uptime) * 10000000 + Convert.ToDouble(Offset) * 10000000));
                                 DateTime UTCUpdate = Update.AddHours(Convert.ToDouble(Timezone));
                                 string[] name = x.Split('\\');
                                 string new_name = name[name.Count() - 1];
                                 if (!wcfclient.FileExist_M(M_Type, M_Model, M_Serial, Update))
                                 {
-                                    if (addData == null)
+                                    this.Invoke(new MethodInvoker(delegate
                                     {
-                                        addData = new MethodInvoker(delegate
+                                        string[] rowdata = { new_name, M_Type, M_Model, M_Serial, UTCUpdate.ToString("yyyy/MM/dd HH:mm") };
+                                        lvwLog.Items.Insert(0, new ListViewItem(rowdata));
+                                        Data.Add(M_Type + ";" + M_Model + ";" + M_Serial + ";" + M_Sequence + ";" + M_Version + ";log");
+                                        LDate.Add(Update);
+                                        try
                                         {
-                                            string[] rowdata = { new_name, M_Type, M_Model, M_Serial, UTCUpdate.ToString("yyyy/MM/dd HH:mm") };
-                                            lvwLog.Items.Insert(0, new ListViewItem(rowdata));
-                                            Data.Add(M_Type + ";" + M_Model + ";" + M_Serial + ";" + M_Sequence + ";" + M_Version + ";log");
-                                            LDate.Add(Update);
-                                            try
-                                            {
-                                                LSeq.Add(Convert.ToInt32(M_Sequence));
-                                            }
-                                            catch
-                                            {
-                                                LSeq.Add(0);
-                                            }
-                                            src.Add(x);
-                                        });
-                                    }
-                                    this.Invoke(addData);
+                                            LSeq.Add(Convert.ToInt32(M_Sequence));
+                                        }
+                                        catch
+                                        {
+                                            LSeq.Add(0);
+                                        }
+                                        src.Add(x);
+                                    }));
                                 }
                             }
                         }
@@ -796,7 +761,6 @@ namespace DataLoggerForms
         private void saveLogs()
         {
             bool conf_Overwrite = false;
-            bool f_overwrite = false;
 
             this.Invoke(new MethodInvoker(delegate
                 {
@@ -975,7 +939,7 @@ namespace DataLoggerForms
                             next = false;
                         }
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         // Running past the last entry throws IndexOutOfRangeException, which ends
                         // the loop when the whole file is header.
@@ -1010,7 +974,7 @@ namespace DataLoggerForms
                             next = false;
                         }
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         break;
                     }
@@ -1050,8 +1014,6 @@ namespace DataLoggerForms
         /// </summary>
         private void readconfig(string filename)
         {
-            List<string> Config = new List<string>();
-
             System.IO.StreamReader file = new System.IO.StreamReader(filename);
 
             string line = string.Empty;

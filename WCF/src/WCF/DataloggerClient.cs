@@ -214,12 +214,9 @@ namespace WCF
             {
                 string[] tmp = str.Split(';');
 
-                DateTime from = new DateTime();
-                DateTime to = new DateTime();
-
-                from = Convert.ToDateTime(tmp[0]);
+                DateTime from = Convert.ToDateTime(tmp[0]);
                 from = TimeZoneInfo.ConvertTimeFromUtc(from, tz);
-                to = Convert.ToDateTime(tmp[1]);
+                DateTime to = Convert.ToDateTime(tmp[1]);
                 to = TimeZoneInfo.ConvertTimeFromUtc(to, tz);
 
                 str = from.ToString("yyyy-MM-dd HH:mm:ss") + ";" + to.ToString("yyyy-MM-dd HH:mm:ss");
@@ -246,9 +243,6 @@ namespace WCF
             else
             {
                 string[] tmp = str.Split(';');
-
-                from = new DateTime();
-                to = new DateTime();
 
                 from = Convert.ToDateTime(tmp[0]);
                 to = Convert.ToDateTime(tmp[1]);
@@ -671,12 +665,11 @@ namespace WCF
         /// <returns>Dictionary of log files, Dictionary Key = Sequence key, Dict Value = Date and time</returns>
         public Dictionary<int, string> GetFileDates(DateTime from, DateTime to, string type, string model, string Serial)
         {
-            Dictionary<int, string> datetoken = new Dictionary<int, string>();
             Dictionary<int, string> datetokenlocal = new Dictionary<int, string>();
 
             UpdateAccordingToTimeZone(ref from, ref to);
 
-            datetoken = client.GetFileDates(from, to, type, model, Serial);
+            Dictionary<int, string> datetoken = client.GetFileDates(from, to, type, model, Serial);
 
             if (_WorkingTime == ClientConfiguration.TimeZoneType.UTC)
                 return datetoken;
@@ -693,7 +686,6 @@ namespace WCF
                 DateTime value;
                 foreach (KeyValuePair<int, string> kvp in datetoken)
                 {
-                    value = new DateTime();
                     value = Convert.ToDateTime(kvp.Value);
                     value = TimeZoneInfo.ConvertTimeFromUtc(value, tz);
 
@@ -783,7 +775,7 @@ namespace WCF
         public void logout()
         {
             instance = null;//set as null so that it can be reload
-            bool ok = client.Logout();
+            client.Logout();
         }
 
         /// <summary>
@@ -1043,8 +1035,6 @@ namespace WCF
             hash += serial.GetHashCode();
             hash += milliseconds.GetHashCode();
 
-            int count = 0;
-
             foreach (string s in stags)
             {
                 hash += s.GetHashCode();
@@ -1111,14 +1101,7 @@ namespace WCF
             string type = machine.Type;
             string model = machine.Model;
 
-            DateTime tempdate1 = from.Subtract(new TimeSpan(0,0,1,0,0));
-            DateTime tempdate2 = from.AddMinutes(1);
-
-            List<TagVariable> list = null;
-            int totalcoll = 0;
-
-            list = client.GetTagDataIntervalled(from, to, type, model, serial, tags, milliseconds, startindex, limit, langid);//100,000
-            return list;
+            return client.GetTagDataIntervalled(from, to, type, model, serial, tags, milliseconds, startindex, limit, langid);//100,000
         }
 
 
@@ -1225,14 +1208,7 @@ namespace WCF
             string type = machine.Type;
             string model = machine.Model;
 
-            DateTime tempdate1 = from.Subtract(new TimeSpan(0, 0, 1, 0, 0));
-            DateTime tempdate2 = from.AddMinutes(1);
-
-            List<TagVariable> list = null;
-            int totalcoll = 0;
-
-            list = client.GetTagDataOnChangeIntervalled(from, to, type, model, serial, tags, milliseconds, startindex, limit, langid);//100,000
-            return list;
+            return client.GetTagDataOnChangeIntervalled(from, to, type, model, serial, tags, milliseconds, startindex, limit, langid);//100,000
         }
 
         /// <summary>
@@ -1349,14 +1325,7 @@ namespace WCF
             string type = machine.Type;
             string model = machine.Model;
 
-            DateTime tempdate1 = from.Subtract(new TimeSpan(0, 0, 1, 0, 0));
-            DateTime tempdate2 = from.AddMinutes(1);
-
-            List<TagVariable> list = null;
-            int totalcoll = 0;
-
-            list = client.GetTagDataOnChangeIntervalled(from, to, type, model, serial, arrayTags, milliseconds, startindex, limit, langid);//100,000
-            return list;
+            return client.GetTagDataOnChangeIntervalled(from, to, type, model, serial, arrayTags, milliseconds, startindex, limit, langid);//100,000
         }
 
         /// <summary>
@@ -1391,9 +1360,6 @@ namespace WCF
             
             Task.Factory.StartNew(() =>
                 {
-                    DateTime tempdate1 = from.Subtract(new TimeSpan(0, 0, 1, 0, 0));
-                    DateTime tempdate2 = from.AddMinutes(1);
-
                     List<TagVariable> list = null;
                     int c = -1;
                     int resultcount = 0;
@@ -1402,11 +1368,6 @@ namespace WCF
                     while (c != 0)
                     {
                         list = this.client.GetTagDataIntervalled(from, to, type, model, serial, stags, milliseconds, resultcount, 10000, null);
-                        if (list.Count == 0)
-                        {
-                            tempdate1 = tempdate2;
-                            tempdate2 = tempdate1.AddMinutes(1);
-                        }
                         c = list.Count;
                         resultcount += c;
 
@@ -1464,14 +1425,7 @@ namespace WCF
             string type = machine.Type;
             string model = machine.Model;
 
-            DateTime tempdate1 = from.Subtract(new TimeSpan(0, 0, 1, 0, 0));
-            DateTime tempdate2 = from.AddMinutes(1);
-
-            List<TagVariable> list = null;
-            int totalcoll = 0;
-
-            list = client.GetTagDataIntervalled(from, to, type, model, serial, arrayTags, milliseconds, startindex, limit, langid);//100,000
-            return list;
+            return client.GetTagDataIntervalled(from, to, type, model, serial, arrayTags, milliseconds, startindex, limit, langid);//100,000
         }
 
         public ulong GetTagDataOnChangeCount(DateTime from, DateTime to, Machine machine, List<TagDetails> tags)
@@ -2088,8 +2042,6 @@ namespace WCF
             hash += serial.GetHashCode();
             if (filter != null)
                 hash += filter.GetHashCode();
-
-            int count = 0;
 
             foreach (string s in stags)
             {

@@ -165,8 +165,6 @@ namespace WCF
         /// <returns>a deserialized and decrypted version of the objecttoserialize</returns>
         public ObjectToSerialize DeSerializeObject(String filename)
         {
-            //create a local instance of the objecttoserialize
-            ObjectToSerialize objectToSerialize;
             //the sae as for the serialize processbut in reverse order
             TripleDESCryptoServiceProvider rdp = new TripleDESCryptoServiceProvider()
             {
@@ -184,9 +182,7 @@ namespace WCF
                 plain.Position = 0;
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new StoredUserBinder();
-                objectToSerialize = (ObjectToSerialize)bf.Deserialize(plain);
-                
-                return objectToSerialize;
+                return (ObjectToSerialize)bf.Deserialize(plain);
             }
 
         }

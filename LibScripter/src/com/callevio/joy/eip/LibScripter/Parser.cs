@@ -439,7 +439,7 @@ namespace com.callevio.joy.eip.LibScripter
 
             // This tokenizer never joins "<<" or ">>"; ParseToScope merges two adjacent "<" or ">"
             // tokens into a shift itself.
-            var top = ParseToScope( FirstLevelTokens, 0, out EndPoint );
+            ParseToScope( FirstLevelTokens, 0, out EndPoint );
         }
 
         /// <summary>
@@ -641,7 +641,6 @@ namespace com.callevio.joy.eip.LibScripter
         protected void ParseToTokenTier(List<String> RawTokens, int StartIndex, out int EndIndex)
         {
             OperationTree expr = new OperationTree();
-            Scope root = new Scope();
             ParseStateEnum ParseState = ParseStateEnum.OPERAND_LEFT;
 
             bool Composit = false;
@@ -764,7 +763,6 @@ namespace com.callevio.joy.eip.LibScripter
         protected IOperationTree ParseToFirstWaveTreeNode( List<String> RawTokens, int StartIndex, out int EndIndex )
         {
             OperationTree expr = new OperationTree();
-            Scope root = new Scope();
             ParseStateEnum ParseState = ParseStateEnum.OPERAND_LEFT;
 
             bool Composit = false;
