@@ -341,7 +341,7 @@ namespace DataLoggerForms
                             // M_Serial, Uptime and Offset counts 5, so the file is not listed.
                             if (lines > 5)
                             {
-                                Update = new System.DateTime(621355968000000000 + (long)(Convert.ToDouble(Uptime) * 10000000 + Convert.ToDouble(Offset) * 10000000));
+                                Update = new System.DateTime(621355968000000000 + (long)(Convert.ToDouble(Uptime) * TimeSpan.TicksPerSecond + Convert.ToDouble(Offset) * TimeSpan.TicksPerSecond));
                                 // Timezone is in hours. For example, Timezone=2 shows 14:00 for an
                                 // Update of 12:00. UTCUpdate is used only for the displayed date;
                                 // the server check and the upload both use Update.
@@ -464,7 +464,7 @@ namespace DataLoggerForms
                             }
                             if (lines > 5)
                             {
-                                Update = new System.DateTime(621355968000000000 + (long)(Convert.ToDouble(Uptime) * 10000000 + Convert.ToDouble(Offset) * 10000000));
+                                Update = new System.DateTime(621355968000000000 + (long)(Convert.ToDouble(Uptime) * TimeSpan.TicksPerSecond + Convert.ToDouble(Offset) * TimeSpan.TicksPerSecond));
                                 DateTime UTCUpdate = Update.AddHours(Convert.ToDouble(Timezone));
                                 string[] name = x.Split('\\');
                                 string new_name = name[name.Count() - 1];
@@ -604,7 +604,7 @@ namespace DataLoggerForms
                             }
                             if (lines > 5)
                             {
-                                Update = new System.DateTime(621355968000000000 + (long)(Convert.ToDouble(Uptime) * 10000000 + Convert.ToDouble(Offset) * 10000000));
+                                Update = new System.DateTime(621355968000000000 + (long)(Convert.ToDouble(Uptime) * TimeSpan.TicksPerSecond + Convert.ToDouble(Offset) * TimeSpan.TicksPerSecond));
                                 DateTime UTCUpdate = Update.AddHours(Convert.ToDouble(Timezone));
                                 string[] name = x.Split('\\');
                                 string new_name = name[name.Count() - 1];
@@ -705,7 +705,7 @@ namespace DataLoggerForms
                             }
                             if (lines > 5)
                             {
-                                Update = new System.DateTime(621355968000000000 + (long)(Convert.ToDouble(Uptime) * 10000000 + Convert.ToDouble(Offset) * 10000000));
+                                Update = new System.DateTime(621355968000000000 + (long)(Convert.ToDouble(Uptime) * TimeSpan.TicksPerSecond + Convert.ToDouble(Offset) * TimeSpan.TicksPerSecond));
                                 DateTime UTCUpdate = Update.AddHours(Convert.ToDouble(Timezone));
                                 string[] name = x.Split('\\');
                                 string new_name = name[name.Count() - 1];
