@@ -18,7 +18,7 @@ using Call = Tests.RecordedService.Call;
 namespace Tests
 {
     /// <summary>
-    /// The USBSync window's jobs, opened as Program opens it (run under xvfb-run).
+    /// The USBSync window, opened as Program opens it (run under xvfb-run).
     /// </summary>
     [TestFixture, Apartment(ApartmentState.STA), NonParallelizable]
     public class USBSyncTests
